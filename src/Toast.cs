@@ -1,9 +1,5 @@
-using Android.Widget;
 using Android.App;
 using Android.Content;
-using Android.Runtime;
-using Android.Views;
-using Android.OS;
 using Android;
 
 namespace CSharpShellCore;
