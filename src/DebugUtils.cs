@@ -23,9 +23,16 @@ public class DebugUtils
     public static event EventHandler<bool> UpdateVariables;
     public static event EventHandler<string> CurrentExecutingFileChanged;
 
-    public static async Task DoDebugAsync(int currentLine, bool? hasHitBreakpoint = null, VariableReadReference classInstanance = null, VariableReadReference variable = null, [CallerFilePath] string filePath = "", [CallerMemberName] string methodName = "")
+    public static Task DoDebugAsync(int currentLine, bool? hasHitBreakpoint = null, VariableReadReference classInstanance = null, VariableReadReference variable = null, [CallerFilePath] string filePath = "", [CallerMemberName] string methodName = "")
     {
-        await Task.Run(() => DoDebug(currentLine, hasHitBreakpoint, classInstanance, variable, filePath, methodName));
+        // The pool thread that runs DoDebug doesn't hold the caller's frame, so the method is
+        // looked up here.
+        if (methodName != lastMethodName)
+        {
+            currentMethod = new StackFrame(1, false).GetMethod();
+            lastMethodName = methodName;
+        }
+        return Task.Run(() => DoDebug(currentLine, hasHitBreakpoint, classInstanance, variable, filePath, methodName));
     }
 
     public static void DoDebug(int currentLine, bool? hasHitBreakpoint = null, VariableReadReference classInstanance = null, VariableReadReference variable = null, [CallerFilePath] string filePath = "", [CallerMemberName] string methodName = "")
@@ -42,8 +49,7 @@ public class DebugUtils
         // per-line cost low.
         if (methodName != lastMethodName)
         {
-            // Frame 1 is the direct caller; when called through DoDebugAsync, that frame is the
-            // Task.Run lambda and not the user method.
+            // Frame 1 is the direct caller.
             currentMethod = new StackFrame(1, false).GetMethod();
             lastMethodName = methodName;
         }

@@ -38,7 +38,8 @@ public static class Resources
     public static byte[] GetAssetBytes(string assetPath)
     {
         using MemoryStream ms = new();
-        Console.activity.Assets.Open(assetPath).CopyTo(ms);
+        using Stream stream = Console.activity.Assets.Open(assetPath);
+        stream.CopyTo(ms);
         return ms.ToArray();
     }
 
@@ -84,8 +85,9 @@ public static class Resources
     public static byte[] GetEmbededAsBytes(Assembly assem, string res)
     {
         using MemoryStream ms = new();
-        // A missing resource makes GetEmbedded return null, and this line then throws.
-        GetEmbedded(assem, res).CopyTo(ms);
+        // A missing resource makes GetEmbedded return null, and the copy then throws.
+        using Stream stream = GetEmbedded(assem, res);
+        stream.CopyTo(ms);
         return ms.ToArray();
     }
 
