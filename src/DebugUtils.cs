@@ -77,7 +77,7 @@ public class DebugUtils
 
         // A breakpoint flag is only recorded while debugging; null leaves the previous state as it
         // is.
-        if (hasHitBreakpoint.HasValue && hasHitBreakpoint.HasValue && DebugMode.IsDebugging) DebugMode.HasHitBreakpoint = hasHitBreakpoint.Value;
+        if (hasHitBreakpoint.HasValue && DebugMode.IsDebugging) DebugMode.HasHitBreakpoint = hasHitBreakpoint.Value;
 
         if (DebugMode.HasHitBreakpoint && DebugMode.IsDebugging)
         {
