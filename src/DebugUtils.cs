@@ -99,9 +99,9 @@ public class DebugUtils
     {
         if (variables is not null)
         {
-            foreach (VariableReadReference obj in variables)
+            foreach (VariableReadReference variable in variables)
             {
-                methodVariables.TryAdd(methodName + "." + obj.Name, obj);
+                methodVariables.TryAdd(methodName + "." + variable.Name, variable);
             }
         }
     }
